@@ -261,7 +261,7 @@ namespace Agilent.B1500.Analysis.Methods
 				&& IsEquivalentAxes(s))								// 適用条件が一致しており
 			{
 				IAxisSetup				xAxis = original.XAxis;
-				IAxisSetup[]			yAxes = original.YAxes.ToArray();
+				IAxisSetup[]			yAxes = (IAxisSetup[])original.YAxes.ToArray();
 				if (IsValidAxesDescriptors(xAxis, yAxes))			// 軸設定がこのグラフに適用可能なら
 				{
 					try
@@ -1282,7 +1282,7 @@ namespace Agilent.B1500.Analysis.Methods
 
 			AxisSetupManipulation x = new AxisSetupManipulation(xAxis, new AxisScaleSyncerSet());
 			AxisSetupManipulation y = CreateAxisManipulations(yAxes)[0];
-			if (AnalysisFunctions.ChangeAxisPolarity(polarity, AxisPolarity.None,
+			if (AnalysisFunctions.ChangeAxisPolarity(polarity, AxisPolarity.Undefined,
 				x, y))
 			{
 				//成功の場合は、拡大縮小後のスケール設定をUndo(accumulation) Buffer へ送る
@@ -1326,7 +1326,7 @@ namespace Agilent.B1500.Analysis.Methods
 
 			AxisSetupManipulation x = new AxisSetupManipulation(xAxis, new AxisScaleSyncerSet());
 			AxisSetupManipulation y = CreateAxisManipulations(yAxes)[currentYAxesIndex];
-			if (AnalysisFunctions.ChangeAxisPolarity(AxisPolarity.None, polarity,
+			if (AnalysisFunctions.ChangeAxisPolarity(AxisPolarity.Undefined, polarity,
 				x, y))
 			{
 				//成功の場合は、拡大縮小後のスケール設定をUndo(accumulation) Buffer へ送る
@@ -1360,7 +1360,7 @@ namespace Agilent.B1500.Analysis.Methods
 				if (this.yAxes[i] != null)
 				{
 					AxisSetupManipulation y = CreateAxisManipulations(yAxes)[i];
-					AnalysisFunctions.ChangeAxisPolarity(AxisPolarity.None, polarity,
+					AnalysisFunctions.ChangeAxisPolarity(AxisPolarity.Undefined, polarity,
 						x, y);
 				}
 			}
@@ -2047,7 +2047,7 @@ namespace Agilent.B1500.Analysis.Methods
 			}
 			catch
 			{
-				return AxisPolarity.None;
+				return AxisPolarity.Undefined;
 			}
 		}
 
@@ -2069,15 +2069,15 @@ namespace Agilent.B1500.Analysis.Methods
 			//0をまたがない場合にだけ、NegativePlane, PositivePlaneのいずれかに沿う
 			if (range.MinValue.Value < 0 && range.MaxValue.Value > 0)
 			{
-				return AxisPolarity.Both;
+				return AxisPolarity.PlusMinus;
 			}
 
 			if (range.MinValue.Value >= 0)
 			{
-				return AxisPolarity.Positive;
+				return AxisPolarity.Plus;
 			}
 
-			return AxisPolarity.Negative;
+			return AxisPolarity.Minus;
 		}
 
 		#endregion

@@ -120,28 +120,28 @@ namespace Agilent.B1500.Analysis.Methods
 				{
 					if (line.Enabled)
 					{
-						if (line.Point1.Type.Equals(AutoAnalysisPointType.ByXY))
+						if (line.Point1.Type.Equals(AutoAnalysisPointType.XY))
 						{
 							EvaluateXYCoordinate(line.Point1.XY, innerPool);
 						}
-						if (line.Point1.Type.Equals(AutoAnalysisPointType.ByData))
+						if (line.Point1.Type.Equals(AutoAnalysisPointType.Data))
 						{
 							EvaluateDataCondition(line.Point1.Data, innerPool);
 						}
 
-						if (line.Type.Equals(LineType.Linear) || line.Type.Equals(LineType.Perpendicular))
+						if (line.Type.Equals(LineType.Normal) || line.Type.Equals(LineType.Regression))
 						{
-							if (line.Point2.Type.Equals(AutoAnalysisPointType.ByXY))
+							if (line.Point2.Type.Equals(AutoAnalysisPointType.XY))
 							{
 								EvaluateXYCoordinate(line.Point2.XY, innerPool);
 							}
-							if (line.Point2.Type.Equals(AutoAnalysisPointType.ByData))
+							if (line.Point2.Type.Equals(AutoAnalysisPointType.Data))
 							{
 								EvaluateDataCondition(line.Point2.Data, innerPool);
 							}
 						}
 
-						if (line.Type.Equals(LineType.Gradient))
+						if (line.Type.Equals(LineType.Grad))
 						{
 							EvaluateGradient(line, innerPool);
 						}

@@ -43,6 +43,8 @@ namespace Agilent.B1500.Analysis.Methods
 			/// </summary>
 			protected Binding(Binding argModule) : base(argModule.ModuleId) {}
 
+			public Binding(AutoAnalysisSetup argModule) : base(argModule) {}
+
 			/// <summary>
 			/// Gets the bound module
 			/// </summary>

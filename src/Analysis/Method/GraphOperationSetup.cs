@@ -408,8 +408,8 @@ namespace Agilent.B1500.Analysis.Methods {
 			set {
 				// 固定状態にする条件
 				if (!this.IsAxisAvailable()) return;
-				if ((this.lines[0].Active && !this.lines[0].Fix && this.lines[0].Type != LineType.Marker) ||
-					(this.lines[1].Active && !this.lines[1].Fix && this.lines[1].Type != LineType.Marker)) 
+				if ((this.lines[0].Active && !this.lines[0].Fix && this.lines[0].Type != LineType.TangentLine) ||
+					(this.lines[1].Active && !this.lines[1].Fix && this.lines[1].Type != LineType.TangentLine)) 
 					return;
 
 
@@ -493,11 +493,11 @@ namespace Agilent.B1500.Analysis.Methods {
 			line.Generate(line.Type);
 			
 			// カーソル制御
-			if (line.Type == LineType.Vline || line.Type == LineType.Veline) 
+			if (line.Type == LineType.Normal || line.Type == LineType.Regression) 
 				this.ActivateCursor(line.ActiveLineCursor);
-			else if (line.Type == LineType.Cursor) 
+			else if (line.Type == LineType.Grad) 
 				this.ActivateCursor(line.Cursor1);
-			else if (line.Type == LineType.Marker) 
+			else if (line.Type == LineType.TangentLine) 
 				this.marker.Enabled = true;
 			
 			// もう一方無効化 
@@ -544,7 +544,7 @@ namespace Agilent.B1500.Analysis.Methods {
 			this.GetAnotherLine(line).Active = false;
 
 			// 選択カーソルをコピーする
-			if (line.Type != LineType.Marker) this.ActivateCursor(line.ActiveLineCursor);
+			if (line.Type != LineType.TangentLine) this.ActivateCursor(line.ActiveLineCursor);
 			
 
 			// アクティブ通知
@@ -570,9 +570,9 @@ namespace Agilent.B1500.Analysis.Methods {
 			foreach (AnalysisLine line in this.lines) {
 				if (line.Active) {
 					// アクティブな置き換え
-					if (line.Cursor1.Equals(cursor) && line.Type != LineType.Marker) this.ActivateCursor(cursor);
+					if (line.Cursor1.Equals(cursor) && line.Type != LineType.TangentLine) this.ActivateCursor(cursor);
 					if (line.Cursor2.Equals(cursor)) {
-						if (line.Type == LineType.Vline || line.Type == LineType.Veline) this.ActivateCursor(cursor);
+						if (line.Type == LineType.Normal || line.Type == LineType.Regression) this.ActivateCursor(cursor);
 					}
 				}
 			}
@@ -595,7 +595,7 @@ namespace Agilent.B1500.Analysis.Methods {
 			
 
 			// マーカーからライン切り換えは座標を引き継ぐ(位置が遠い問題などの回避)
-			if (line.Type == LineType.Marker && value == LineType.Cursor) line.Cursor1.GoToMarker();
+			if (line.Type == LineType.TangentLine && value == LineType.Grad) line.Cursor1.GoToMarker();
 
 
 			// 線の移動
@@ -605,11 +605,11 @@ namespace Agilent.B1500.Analysis.Methods {
 			
 			
 			// カーソル移動
-			if (value == LineType.Cursor) 
+			if (value == LineType.Grad) 
 				this.ActivateCursor(line.Cursor1);
-			else if (value == LineType.Vline || value == LineType.Veline) 
+			else if (value == LineType.Normal || value == LineType.Regression) 
 				this.ActivateCursor(line.ActiveLineCursor);
-			else if (value == LineType.Marker) 
+			else if (value == LineType.TangentLine) 
 				this.marker.Enabled = true;
 		}
 		
@@ -628,7 +628,7 @@ namespace Agilent.B1500.Analysis.Methods {
 				// 固定
 				line.Fix = e.Fix;
 				line.Generate(line.Type);
-				if (!line.Fix && line.Type != LineType.Marker) 
+				if (!line.Fix && line.Type != LineType.TangentLine) 
 					this.ActivateCursor(line.ActiveLineCursor);
 			}
 		}

@@ -192,7 +192,7 @@ namespace Agilent.B1500.Analysis.Methods
 		public AutoAnalysisLine()
 		{
 			_enabled = false;
-			_type = LineType.TwoPoint;
+			_type = LineType.Normal;
 			_fix = string.Empty;
 			_targetYAxisIndex = 0;
 			_point1 = new AutoAnalysisLinePoint();
@@ -244,15 +244,15 @@ namespace Agilent.B1500.Analysis.Methods
 				line.LineYAxisIndex = TargetYAxis;
 				switch (Type)
 				{
-					case LineType.TwoPoint:
+					case LineType.Normal:
 						_point1.Apply(line.Cursor1, suite, axis, interpolation, analysisStartStep);
 						_point2.Apply(line.Cursor2, suite, axis, interpolation, analysisStartStep);
 						break;
-					case LineType.GradientPoint:
+					case LineType.Grad:
 						_point1.Apply(line.Cursor1, suite, axis, interpolation, analysisStartStep);
 						line.SetGradient(_evaluatedGradient);
 						break;
-					case LineType.OnDataPoint:
+					case LineType.TangentLine:
 						AnalysisMarker marker = setup.Operation.Marker;
 						double index;
 						double partitionSize = (float)suite.Setup.Vector.Stream.PartitionSize;
@@ -265,7 +265,7 @@ namespace Agilent.B1500.Analysis.Methods
 						marker.CurrentIndex = index % partitionSize;
 						marker.CurrentStep = (int)(index / partitionSize);
 						break;
-					case LineType.OnAnalysisStartPoint:
+					case LineType.Regression:
 						_point1.Apply(line.Cursor1, suite, axis, interpolation, analysisStartStep);
 						_point2.Apply(line.Cursor2, suite, axis, interpolation, analysisStartStep);
 						AnalysisMarker marker2 = setup.Operation.Marker;
@@ -308,7 +308,7 @@ namespace Agilent.B1500.Analysis.Methods
 			else { _fix = false.ToString(); }// reads shorter version package cast from B1500 and the models released priorly to UC 2.6
 
 			p = package.Parameters[traits.Type];
-			if (p != null) { int value = (int)LineType.TwoPoint; p.GetValue(ref value); Type = (LineType)value; }
+			if (p != null) { int value = (int)LineType.Normal; p.GetValue(ref value); Type = (LineType)value; }
 
 			p = package.Parameters[traits.YAxis];
 			if (p != null) { int value = 0; p.GetValue(ref value); _targetYAxisIndex = value; }

@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using Agilent.B1500.Analysis.Methods.ServiceInterface;
 using Agilent.B1500.Transport;
+using Agilent.B1500.DataModels;
 using Agilent.B1500.InterOpModels;
 
 namespace Agilent.B1500.Analysis.Methods

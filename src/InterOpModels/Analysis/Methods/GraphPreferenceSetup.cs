@@ -9,6 +9,7 @@ using Agilent.B1500.Analysis.Methods.ServiceInterface;
 using Agilent.B1500.Scripting.ServiceInterface;
 using Agilent.B1500.Transport;
 using Agilent.B1500.DataModels;
+using DashStyle = System.Drawing.Drawing2D.DashStyle;
 
 namespace Agilent.B1500.Analysis.Methods
 {
@@ -303,7 +304,7 @@ namespace Agilent.B1500.Analysis.Methods
 
 		private GraphScalePreferenceSnapshot CreateGraphScaleSnapshot()
 		{
-			var setup = Scale;
+			IGraphScalePreferenceSetup setup = Scale;
 			return new GraphScalePreferenceSnapshot(
 				setup.LogTickedDecadeCount,
 				setup.MinLogTickedDecadeCount,

@@ -17,7 +17,7 @@ namespace Agilent.B1500.Analysis.Methods
 		}
 
 		private NamedDataStream()
-			: base(DataSink.Empty)
+			: base(Agilent.B1500.Analysis.Methods.DataSink.Empty)
 		{
 		}
 		

@@ -163,14 +163,14 @@ namespace Agilent.B1500.Analysis.Methods
 		/// Implements IListPreferenceSetup.SetValues
 		/// </summary>
 		/// <param name="x">source to copy from</param>
-		public void SetValues(ListPreferenceSetup x)
+		public void SetValues(IListPreferenceSetup x)
 		{
-			dataStatusVisible = x.dataStatusVisible;
-			unitDisplayStyle = x.unitDisplayStyle;
-			numberFormat = x.numberFormat;
-			displayPosition = x.displayPosition;
-			displaySizeAtBottom = x.displaySizeAtBottom;
-			displaySizeAtRight = x.displaySizeAtRight;
+			dataStatusVisible = x.DataStatusVisible;
+			unitDisplayStyle = x.UnitDisplayStyle;
+			numberFormat = x.NumberFormat;
+			displayPosition = x.DisplayPosition;
+			displaySizeAtBottom = x.DisplaySizeAtBottom;
+			displaySizeAtRight = x.DisplaySizeAtRight;
 		}
 	}
 }
