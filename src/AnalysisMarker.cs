@@ -429,7 +429,7 @@ public class AnalysisMarker : AutoMarshalByRefObject, IAnalysisMarker, ICloneabl
 	{
 		if (!enabled || !HasData() || !IsAxisAvailable()) return;
 
-		int currentIdx = (int)Math.Floor(currentIndex);
+		int currentIdx = Math.Min((int)Math.Floor(currentIndex), CurrentMaxIndex);
 		int minOffset  = currentIdx;
 		int offset     = currentIdx;
 		int lead       = currentStep * vector.GetDataPartitionSize();
@@ -462,7 +462,7 @@ public class AnalysisMarker : AutoMarshalByRefObject, IAnalysisMarker, ICloneabl
 	{
 		if (!enabled || !HasData() || !IsAxisAvailable()) return;
 
-		int currentIdx = (int)Math.Floor(currentIndex);
+		int currentIdx = Math.Min((int)Math.Floor(currentIndex), CurrentMaxIndex);
 		int maxOffset  = currentIdx;
 		int offset     = currentIdx;
 		int lead       = currentStep * vector.GetDataPartitionSize();

@@ -150,7 +150,7 @@ public class AnalysisSetup : AutoMarshalByRefObject, IAnalysisSetup, ICloneable
 		{
 			string val = string.Empty;
 			p.GetValue(ref val);
-			this.title = val;
+			this.Title = val;
 		}
 	}
 

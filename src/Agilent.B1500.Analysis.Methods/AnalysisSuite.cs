@@ -127,7 +127,7 @@ namespace Agilent.B1500.Analysis.Methods
 
         private void createReadoutFunctionSet()
         {
-            if (!this.setup.Vector.Stream.Equals(DataStream.Empty))
+            if (!this.setup.Vector.Stream.Equals(NamedDataStream.Empty))
             {
                 this.functionSet = new ReadoutFunctionSet(this.setup.Vector.Graph);
             }

@@ -458,10 +458,10 @@ namespace Agilent.B1500.Analysis.Methods
 				target.PreserveYAxes();
 			}
 
-			AxisSetup thisXAxis = this.xAxis;
-			AxisSetup sXAxis = target.xAxis;
-			AxisSetupCollection thisYAxes = this.yAxes;
-			AxisSetupCollection sYAxes = target.yAxes;
+			AxisSetup thisXAxis = this.preservedXAxis;
+			AxisSetup sXAxis = target.preservedXAxis;
+			AxisSetupCollection thisYAxes = this.preservedYAxes;
+			AxisSetupCollection sYAxes = target.preservedYAxes;
 			bool ret = true;
 			ret &= this.enabled && target.enabled;
 			ret &= thisYAxes.Count == sYAxes.Count;
@@ -1145,7 +1145,7 @@ namespace Agilent.B1500.Analysis.Methods
 			AxisSetupManipulation x = new AxisSetupManipulation(xAxis, new AxisScaleSyncerSet());
 			for (int i = 0; i < yAxes.Count; i++)
 			{
-				if (this.yAxes[i] != null)
+				if (this.yAxes[i] != null && GetSharingIndices(yAxes, i).Min() == i)
 				{
 					AxisSetupManipulation y = CreateAxisManipulations(yAxes)[i];
 
@@ -1251,7 +1251,7 @@ namespace Agilent.B1500.Analysis.Methods
 			AxisSetupManipulation x = new AxisSetupManipulation(xAxis, new AxisScaleSyncerSet());
 			for (int i = 0; i < yAxes.Count; i++)
 			{
-				if (this.yAxes[i] != null)
+				if (this.yAxes[i] != null && GetSharingIndices(yAxes, i).Min() == i)
 				{
 					AxisSetupManipulation y = CreateAxisManipulations(yAxes)[i];
 					ScaleDescriptorBase xAxisScaleType = this.xAxis.ScaleType;
@@ -1357,7 +1357,7 @@ namespace Agilent.B1500.Analysis.Methods
 			AxisSetupManipulation x = new AxisSetupManipulation(xAxis, new AxisScaleSyncerSet());
 			for (int i = 0; i < yAxes.Count; i++)
 			{
-				if (this.yAxes[i] != null)
+				if (this.yAxes[i] != null && GetSharingIndices(yAxes, i).Min() == i)
 				{
 					AxisSetupManipulation y = CreateAxisManipulations(yAxes)[i];
 					AnalysisFunctions.ChangeAxisPolarity(AxisPolarity.Undefined, polarity,

@@ -198,11 +198,11 @@ namespace Agilent.B1500.Analysis.Methods
 
 			if (null != descStartAt && evalStartAtValue is IQualifiedDouble)
 			{
-				suite.Setup.Vector.Analyzer.FindNearestIndex(descStartAt, ((IQualifiedDouble)evalStartAtValue).Value, 0, out startIndex);
+				suite.Setup.Vector.Analyzer.FindNearestIndex(descStartAt, ((IQualifiedDouble)evalStartAtValue).Value, analysisStartStep, out startIndex);
 			}
 			if (null != descStartAt && evalStartAtValue is IQualifiedDoubleVectorCollection)
 			{
-				suite.Setup.Vector.Analyzer.FindNearestIndex(descStartAt, (IQualifiedDoubleVectorCollection)evalStartAtValue, 0, out startIndex);
+				suite.Setup.Vector.Analyzer.FindNearestIndex(descStartAt, (IQualifiedDoubleVectorCollection)evalStartAtValue, analysisStartStep, out startIndex);
 			}
 
 			if (null != descCond && evalValue is IQualifiedDouble)

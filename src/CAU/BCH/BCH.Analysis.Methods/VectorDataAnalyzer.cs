@@ -132,7 +132,7 @@ namespace Agilent.B1500.Analysis.Methods
 				return invalidValue;
 			}
 
-			if ((int)Math.Ceiling(index) % this.dataSink.PartitionSize >= this.dataSink.Count) {
+			if ((int)Math.Ceiling(index) >= this.dataSink.Count) {
 				return invalidValue;
 			}
 
@@ -385,19 +385,21 @@ namespace Agilent.B1500.Analysis.Methods
             double prevFindValue = double.NaN;
 
             // X軸のデータ要素数とY軸のデータ要素数のうち、小さい方の値を用いる
-            int endIndex = Math.Min(Math.Min(dataSink.Count, nPartitionSize), values.Dimension);
+            int nStep = (int)startAtIndex / nPartitionSize;
+            int nStart = nStep * nPartitionSize;
+            int endIndex = Math.Min(Math.Min(dataSink.Count - nStart, nPartitionSize), values.Dimension);
 
             for (int i = 0; i < endIndex; i++)
             {
                 prevValue = currValue;
-                currValue = dataSink[i][indexDescr].Value;
+                currValue = dataSink[nStart + i][indexDescr].Value;
 
-                findValue = values[0][i].Value;
+                findValue = values[nStep][i].Value;
 
                 // hit search value
                 if (currValue == findValue)
                 {
-                    nearestIndexList.Add((double)i);
+                    nearestIndexList.Add((double)(nStart + i));
                 }
 
                 // Use Linear Approximation
@@ -410,7 +412,7 @@ namespace Agilent.B1500.Analysis.Methods
                     // v(curr)                dest of wave
                     double rateA = (prevValue - prevFindValue) / ((findValue - prevFindValue) - (currValue - prevValue));
 
-                    double resultValue = ((double)i - 1) + rateA;
+                    double resultValue = ((double)(nStart + i) - 1) + rateA;
                     nearestIndexList.Add(resultValue);
                 }
 
@@ -421,18 +423,18 @@ namespace Agilent.B1500.Analysis.Methods
 			if (nearestIndexList.Count == 0)
 			{
 			   int minIndex = 0;
-                nearestIndexList.Add(0.0);
+                nearestIndexList.Add((double)nStart);
 				for (int i=1; i < endIndex; i++) {
 
-					if ((Math.Abs(values[0][i].Value - dataSink[i][indexDescr].Value) - Math.Abs(values[0][minIndex].Value - dataSink[minIndex][indexDescr].Value)) < 0) {
+					if ((Math.Abs(values[nStep][i].Value - dataSink[nStart + i][indexDescr].Value) - Math.Abs(values[nStep][minIndex].Value - dataSink[nStart + minIndex][indexDescr].Value)) < 0) {
 						minIndex = i;
 						nearestIndexList.Clear();
-						nearestIndexList.Add((double)i);
+						nearestIndexList.Add((double)(nStart + i));
 					}
 
-					if ((Math.Abs(values[0][i].Value - dataSink[i][indexDescr].Value) - Math.Abs(values[0][minIndex].Value - dataSink[minIndex][indexDescr].Value)) == 0) {
+					if ((Math.Abs(values[nStep][i].Value - dataSink[nStart + i][indexDescr].Value) - Math.Abs(values[nStep][minIndex].Value - dataSink[nStart + minIndex][indexDescr].Value)) == 0) {
 						minIndex = i;
-						nearestIndexList.Add((double)i);
+						nearestIndexList.Add((double)(nStart + i));
 					}
 				}
 			}

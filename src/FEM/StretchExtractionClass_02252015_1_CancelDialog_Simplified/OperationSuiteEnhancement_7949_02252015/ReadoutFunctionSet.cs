@@ -381,7 +381,7 @@ namespace Agilent.B1500.Analysis.Methods
 
             try
             {
-                sx1 = 0.0;
+                sx1 = setup.XAxis.ScaleType.IsLog() ? Math.Sign(setup.XAxis.Range.MinValue.Value) : 0.0;
                 iy1 = l1.GetYIntercept(yIndex);
                 m1 = l1.GetGradient(yIndex);
 
@@ -390,7 +390,7 @@ namespace Agilent.B1500.Analysis.Methods
                     sx1 = l1.GetXIntercept();
                 }
 
-                sx2 = 0.0;
+                sx2 = setup.XAxis.ScaleType.IsLog() ? Math.Sign(setup.XAxis.Range.MinValue.Value) : 0.0;
                 iy2 = l2.GetYIntercept(yIndex);
                 m2 = l2.GetGradient(yIndex);
 

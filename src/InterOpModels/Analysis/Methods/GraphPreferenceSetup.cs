@@ -915,7 +915,12 @@ namespace Agilent.B1500.Analysis.Methods
 			package.AddParameter(traits.LogoVisible, 0, logoVisible);
 			package.AddParameter(traits.GridVisible, 0, gridVisible);
 			package.AddParameter(traits.SetupSummaryVisible, 0, setupSummaryVisible);
+			package.AddParameter(traits.MarkerGuideLineVisible, 0, markerGuideLineVisible);
+			package.AddParameter(traits.UnitSymbolAdditional, 0, unitSymbolAdditional);
+			package.AddParameter(traits.ActiveSideIndicatorVisible, 0, activeSideIndicatorVisible);
 			package.AddParameter(traits.ChangeColorEnabled, 0, changeColorEnabled);
+			package.AddParameter(traits.DeviceIdVisible, 0, deviceIdVisible);
+			package.AddParameter(traits.SetupNameVisible, 0, setupNameVisible);
 			package.AddParameter(traits.MinorTicksValueVisible, 0, minorTicksValueVisible);
 
 			package.AddParameter(traits.CursorFormat, 0, cursorFormat);
@@ -1057,12 +1062,52 @@ namespace Agilent.B1500.Analysis.Methods
 				setupSummaryVisible = value;
 			}
 
+			param = package.Parameters[traits.MarkerGuideLineVisible];
+			if (param != null)
+			{
+				bool value = false;
+				param.GetValue(ref value);
+				markerGuideLineVisible = value;
+			}
+
+			param = package.Parameters[traits.UnitSymbolAdditional];
+			if (param != null)
+			{
+				bool value = false;
+				param.GetValue(ref value);
+				unitSymbolAdditional = value;
+			}
+
+			param = package.Parameters[traits.ActiveSideIndicatorVisible];
+			if (param != null)
+			{
+				bool value = true;
+				param.GetValue(ref value);
+				activeSideIndicatorVisible = value;
+			}
+
 			param = package.Parameters[traits.ChangeColorEnabled];
 			if (param != null)
 			{
 				bool value = false;
 				param.GetValue(ref value);
 				changeColorEnabled = value;
+			}
+
+			param = package.Parameters[traits.DeviceIdVisible];
+			if (param != null)
+			{
+				bool value = false;
+				param.GetValue(ref value);
+				deviceIdVisible = value;
+			}
+
+			param = package.Parameters[traits.SetupNameVisible];
+			if (param != null)
+			{
+				bool value = false;
+				param.GetValue(ref value);
+				setupNameVisible = value;
 			}
 
 			param = package.Parameters[traits.MinorTicksValueVisible];

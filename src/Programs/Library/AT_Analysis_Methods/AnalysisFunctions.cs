@@ -1163,7 +1163,7 @@ namespace Agilent.B1500.Analysis.Methods
 
                 if (polarity == AxisPolarity.Cycle)
                 {
-                    polarity = GetNextPolarity(polarity, isLog);
+                    polarity = GetNextPolarity(Math.Min(range.MinValue.Value, range.MaxValue.Value) >= 0 ? AxisPolarity.Plus : Math.Max(range.MinValue.Value, range.MaxValue.Value) > 0 ? AxisPolarity.PlusMinus : AxisPolarity.Minus, isLog);
                 }
 
                 bool isMinMaxLoaded = false;
