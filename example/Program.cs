@@ -111,10 +111,8 @@ namespace Agilent.B1500.Analysis.Methods.Example
 				}
 			}
 			stream.Seal();
-			suite.SetDataStream(stream);
-			suite.SetVectorDataSet(vectors);
 
-			// 3. X axis on the first column, a Y axis for each other column.
+			// 3. X axis on the first column, a Y axis for each other column, then the data.
 			GraphAnalysisSetup graph = suite.Setup.Vector.Graph;
 			graph.XAxis.Descriptor = (DatumDescriptor)descriptors[0];
 			graph.YAxes.Clear();
@@ -122,6 +120,8 @@ namespace Agilent.B1500.Analysis.Methods.Example
 			{
 				graph.YAxes.Add(new AxisSetup((DatumDescriptor)descriptors[c]));
 			}
+			suite.SetDataStream(stream);
+			suite.SetVectorDataSet(vectors);
 			graph.Enabled = true;
 			graph.ActiveYAxisIndex = 0;
 			graph.ProcessAutoScale();

@@ -9,41 +9,11 @@ namespace Agilent.B1500.Library.ServiceInterface
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
 	public sealed class FunctionModuleAttribute : Attribute
 	{
-		private readonly Type codeModule;
-		private readonly Type dataModule;
-		private readonly Type profile;
 		private bool modificationControl;
 
 		public FunctionModuleAttribute(Type codeModule, Type dataModule, Type profile)
 		{
-			this.codeModule = codeModule;
-			this.dataModule = dataModule;
-			this.profile = profile;
 			this.modificationControl = true;
-		}
-
-		public Type CodeModule
-		{
-			get
-			{
-				return this.codeModule;
-			}
-		}
-
-		public Type DataModule
-		{
-			get
-			{
-				return this.dataModule;
-			}
-		}
-
-		public Type Profile
-		{
-			get
-			{
-				return this.profile;
-			}
 		}
 
 		/// <summary>

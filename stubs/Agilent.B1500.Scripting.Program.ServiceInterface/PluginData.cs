@@ -9,21 +9,11 @@ namespace Agilent.B1500.Scripting.Program.ServiceInterface
 	[Serializable]
 	public class PluginData
 	{
-		private readonly string name;
 		private readonly object data;
 
 		public PluginData(string name, object data)
 		{
-			this.name = name;
 			this.data = data;
-		}
-
-		public string Name
-		{
-			get
-			{
-				return this.name;
-			}
 		}
 
 		public object GetData()

@@ -7,17 +7,10 @@ namespace Agilent.B1500.Transport
 	/// </summary>
 	public class GenericSetup : IParameterPack
 	{
-		private readonly string name;
 		private readonly ParameterPack pack = new ParameterPack(new ParameterCollection());
 
 		public GenericSetup(string name)
 		{
-			this.name = name;
-		}
-
-		public string Name
-		{
-			get { return this.name; }
 		}
 
 		public IParameterPack CreateParameterPack()

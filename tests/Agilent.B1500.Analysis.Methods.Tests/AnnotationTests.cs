@@ -6,17 +6,12 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 {
 	public class AnnotationTests
 	{
-		// Graph with Y axes Y and Z; the axis dialog is applied once, as the host does after choosing the axes.
+		// Graph with Y axes Y and Z.
 		private static IGraphAnalysisSetup CreateGraph()
 		{
 			AnalysisSuite suite = TestSuites.Create(new string[] { "X", "Y", "Z" }, new double[][][] {
 				new double[][] { new double[] { 1, 2 } }, new double[][] { new double[] { 1, 2 } }, new double[][] { new double[] { 3, 4 } } });
-			IGraphAnalysisSetup graph = suite.Setup.Vector.Graph;
-			IAxisSetup xAxis;
-			IAxisSetup[] yAxes;
-			graph.CloneAxesSetup(out xAxis, out yAxes);
-			graph.UpdateAxesSetup(xAxis, yAxes);
-			return graph;
+			return suite.Setup.Vector.Graph;
 		}
 
 		private static string[] Texts(IGraphAnnotationSetup annotations, int yIndex, out string[] residual)

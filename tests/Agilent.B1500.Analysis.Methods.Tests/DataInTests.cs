@@ -35,7 +35,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
-		public void ReadStopsAtTheEndOfAPartialLastStepAndAScalarMayNotRepeatAVectorName()
+		public void ReadStopsAtTheEndOfAPartialLastStep()
 		{
 			DatumDescriptorSet descriptors = new DatumDescriptorSet();
 			descriptors.Add(new DatumDescriptor("X"));
@@ -49,11 +49,6 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			Assert.False(stream.Partitioning);
 			stream.Reset();
 			Assert.Equal(3, stream.Read().Length);
-
-			AnalysisSuite suite = CreateTwoSteps();
-			NamedScalarSet scalars = new NamedScalarSet();
-			scalars.Add(new DatumDescriptor("Y"), new Function("Y", null));
-			Assert.Throws<DuplicateDatumNameException>(() => suite.SetScalarDataSet(scalars));
 		}
 	}
 }

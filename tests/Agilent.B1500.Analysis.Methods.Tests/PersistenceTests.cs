@@ -14,7 +14,6 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		{
 			AnalysisSuite suite = TestSuites.Create(new double[] { 1, 2, 3, 4, 5 }, x => x * x);
 			GraphAnalysisSetup graph = suite.Setup.Vector.Graph;
-			graph.SyncAxes();
 			suite.Setup.Title = "IdVg";
 			graph.YAxes[0].Range = new QualifiedDoubleRange(new QualifiedDouble(-2), new QualifiedDouble(30));
 			IGraphOperationSetup operation = graph.Operation;

@@ -22,18 +22,14 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				((DataSink)stream.DataSink).Add(new IQualifiedDouble[] { new QualifiedDouble(i % 4), new QualifiedDouble(y[i]) });
 			}
 			stream.Seal();
-			suite.SetDataStream(stream);
 			GraphAnalysisSetup graph = suite.Setup.Vector.Graph;
 			graph.XAxis.Descriptor = (DatumDescriptor)descriptors[0];
 			graph.YAxes.Clear();
 			graph.YAxes.Add(new AxisSetup((DatumDescriptor)descriptors[1]));
+			suite.SetDataStream(stream);
 			graph.Enabled = true;
 			graph.ActiveYAxisIndex = 0;
 			graph.ProcessAutoScale();
-			IAxisSetup xAxis;
-			IAxisSetup[] yAxes;
-			((IGraphAnalysisSetup)graph).CloneAxesSetup(out xAxis, out yAxes);
-			((IGraphAnalysisSetup)graph).UpdateAxesSetup(xAxis, yAxes);
 			((IGraphAnalysisSetup)graph).Operation.Marker.Enabled = true;
 			return graph;
 		}

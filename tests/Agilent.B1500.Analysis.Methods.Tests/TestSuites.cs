@@ -66,8 +66,6 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				}
 			}
 			stream.Seal();
-			suite.SetDataStream(stream);
-			suite.SetVectorDataSet(vectors);
 
 			GraphAnalysisSetup graph = suite.Setup.Vector.Graph;
 			graph.XAxis.Descriptor = (DatumDescriptor)descriptors[0];
@@ -76,6 +74,8 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			{
 				graph.YAxes.Add(new AxisSetup((DatumDescriptor)descriptors[c]));
 			}
+			suite.SetDataStream(stream);
+			suite.SetVectorDataSet(vectors);
 			graph.Enabled = true;
 			graph.ActiveYAxisIndex = 0;
 			graph.ProcessAutoScale();
