@@ -300,6 +300,10 @@ namespace Agilent.B1500.Analysis.Methods
 
         public void SetDisplayPreference(IDisplayPreferenceSetup value)
         {
+            if (preferences == null)
+            {
+                LoadPreferences();
+            }
             preferences.SetDisplayPreference(value);
         }
 

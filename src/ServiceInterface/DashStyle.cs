@@ -10,6 +10,10 @@ namespace Agilent.B1500.Analysis.Methods.ServiceInterface
 	public sealed class DashStyle : DescriptorBase
 	{
 		public static readonly DashStyle Solid = new DashStyle("Solid");
+		public static readonly DashStyle Dash = new DashStyle("Dash");
+		public static readonly DashStyle Dot = new DashStyle("Dot");
+		public static readonly DashStyle DashDot = new DashStyle("DashDot");
+		public static readonly DashStyle DashDotDot = new DashStyle("DashDotDot");
 
 		private readonly string name;
 

@@ -11,7 +11,7 @@ namespace Agilent.B1500.Analysis.Methods.ServiceInterface
 
 		public LineDashStyles()
 		{
-			this.styles = new DashStyle[] { DashStyle.Solid };
+			this.styles = new DashStyle[] { DashStyle.Solid, DashStyle.Dash, DashStyle.Dot, DashStyle.DashDot, DashStyle.DashDotDot };
 		}
 
 		/// <summary>

@@ -1,5 +1,3 @@
-using System;
-
 namespace Agilent.B1500.Analysis.Methods.ServiceInterface
 {
 	/// <summary>

@@ -19,7 +19,12 @@ namespace Agilent.B1500.Analysis.Methods.ServiceInterface
 		/// </summary>
 		public static readonly RelativeTextSize Medium = new RelativeTextSize("MEDIUM");
 
-		private static readonly RelativeTextSize[] sizes = { Empty, Medium };
+		/// <summary>
+		/// The base size plus four points.
+		/// </summary>
+		public static readonly RelativeTextSize MuchLarger = new RelativeTextSize("MUCH_LARGER");
+
+		private static readonly RelativeTextSize[] sizes = { Empty, Medium, MuchLarger };
 
 		private readonly string sizeName;
 

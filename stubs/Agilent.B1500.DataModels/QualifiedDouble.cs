@@ -1,5 +1,4 @@
 // Stand-in for the maker's Agilent.B1500.DataModels assembly: a double with digits, resolution and validity.
-using System;
 using System.Xml.Serialization;
 
 namespace Agilent.B1500.DataModels

@@ -1,6 +1,4 @@
 // Stand-in for the maker's Agilent.B1500.Library.ServiceInterface assembly: no stored instance of a module type.
-using System;
-
 using Agilent.B1500.Nls;
 
 namespace Agilent.B1500.Library.ServiceInterface

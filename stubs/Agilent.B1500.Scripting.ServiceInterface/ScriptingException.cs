@@ -1,6 +1,4 @@
 // Stand-in for the maker's Agilent.B1500.Scripting.ServiceInterface assembly: an error of the script engine.
-using System;
-
 using Agilent.B1500.Nls;
 
 namespace Agilent.B1500.Scripting.ServiceInterface

@@ -1,6 +1,4 @@
 // Stand-in for the maker's Agilent.B1500.Scripting assembly: a parsed script expression.
-using System;
-
 using Agilent.B1500.DataModels;
 using Agilent.B1500.Scripting.ServiceInterface;
 

@@ -1,5 +1,4 @@
 // Stand-in for the maker's Agilent.B1500.Scripting assembly: the parser of script expressions.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 

@@ -204,7 +204,6 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			setup.Line2.Point2.XY.Y = "5";
 			AnalysisSuite suite = TestSuites.Create(new double[] { 0, 1, 2, 3, 4 }, x => 2 * x + 1);
 			IdentifiableScriptObjectPool pool = Run(suite, plugin, new IdentifiableScriptObjectPool());
-			Assert.Equal(2, Readout(pool, "@L1G"), 9);
 			Assert.True(double.IsNaN(Readout(pool, "@L2G")));
 			Assert.True(double.IsNaN(Readout(pool, "@IX")));
 

@@ -99,5 +99,20 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			Assert.Equal(-5, ys[0].Range.MinValue.Value);
 			Assert.Equal(string.Empty, ys[1].GroupName);
 		}
+
+		[Fact]
+		public void AxisCreatedFromAGroupedOneStartsOutsideAnyGroup()
+		{
+			IGraphAnalysisSetup graph = CreateTwoYAxes().Setup.Vector.Graph;
+			IAxisSetup x;
+			IAxisSetup[] ys;
+			graph.CloneAxesSetup(out x, out ys);
+			ys[0].GroupName = "Group 3";
+			IAxisSetup created = ys[0].CreateSetup();
+			created.Range = Range(0, 1e-9);
+			ys[0].Range = Range(1e-12, 1e-4);
+			Assert.Equal(string.Empty, created.GroupName);
+			Assert.Equal(1e-9, created.Range.MaxValue.Value);
+		}
 	}
 }

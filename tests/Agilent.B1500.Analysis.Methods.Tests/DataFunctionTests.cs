@@ -10,7 +10,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 	public class DataFunctionTests
 	{
 		// A scalar result as the host hands it in: a function giving a fixed value.
-		private class Result : IFunctionImplementation
+		internal class Result : IFunctionImplementation
 		{
 			private readonly ScriptDataType value;
 

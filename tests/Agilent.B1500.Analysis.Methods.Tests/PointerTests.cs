@@ -10,27 +10,10 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		// Steps of 4 points, the last one partial: X 0 1 2 3 | 0 1, Y 0 10 20 NaN | 40 50.
 		private static IGraphAnalysisSetup CreateGraph()
 		{
-			TestProfile.UseTemporaryFolder();
-			AnalysisSuite suite = AnalysisSuiteManager.CreateAnalysisSuite();
-			DatumDescriptorSet descriptors = new DatumDescriptorSet();
-			descriptors.Add(new DatumDescriptor("X"));
-			descriptors.Add(new DatumDescriptor("Y"));
-			NamedDataStream stream = new NamedDataStream(descriptors, 4);
-			double[] y = { 0, 10, 20, double.NaN, 40, 50 };
-			for (int i = 0; i < y.Length; i++)
-			{
-				((DataSink)stream.DataSink).Add(new IQualifiedDouble[] { new QualifiedDouble(i % 4), new QualifiedDouble(y[i]) });
-			}
-			stream.Seal();
-			GraphAnalysisSetup graph = suite.Setup.Vector.Graph;
-			graph.XAxis.Descriptor = (DatumDescriptor)descriptors[0];
-			graph.YAxes.Clear();
-			graph.YAxes.Add(new AxisSetup((DatumDescriptor)descriptors[1]));
-			suite.SetDataStream(stream);
-			graph.Enabled = true;
-			graph.ActiveYAxisIndex = 0;
-			graph.ProcessAutoScale();
-			((IGraphAnalysisSetup)graph).Operation.Marker.Enabled = true;
+			IGraphAnalysisSetup graph = TestSuites.Create(new string[] { "X", "Y" }, new double[][][] {
+				new double[][] { new double[] { 0, 1, 2, 3 }, new double[] { 0, 1 } },
+				new double[][] { new double[] { 0, 10, 20, double.NaN }, new double[] { 40, 50 } } }).Setup.Vector.Graph;
+			graph.Operation.Marker.Enabled = true;
 			return graph;
 		}
 

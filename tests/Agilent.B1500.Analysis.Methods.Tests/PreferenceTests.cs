@@ -31,6 +31,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				IGraphPreferenceSetup graph = preferences.GraphPreference;
 				((GraphPreferenceSetup)graph).GridVisible = false;
 				graph.Text.AxisTitle.Size = 12;
+				graph.Text.Legend.RelativeSize = RelativeTextSize.MuchLarger;
 				graph.Scale.LogTickedDecadeCount = 9;
 				preferences.GraphPreference = graph;
 				IAnalysisPreferenceSetup analysis = preferences.AnalysisPreference;
@@ -43,6 +44,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				GraphPreferenceSnapshot snapshot = ((IGraphPreferenceSetup)suite.Setup.Vector.Graph.Preferences).Snapshot();
 				Assert.False(snapshot.GridVisible);
 				Assert.Equal(12, snapshot.Text.AxisTitle.Size);
+				Assert.Equal(RelativeTextSize.MuchLarger, snapshot.Text.Legend.RelativeSize);
 				Assert.Equal(9, snapshot.Scale.LogTickedDecadeCount);
 				Assert.False(suite.Setup.Preference.ListVisible);
 				Assert.True(suite.Setup.Preference.GraphVisible);
@@ -129,6 +131,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				AnalysisSuiteManager.Reset();
 				Assert.True(((IAnalysisPreferenceSuite)manager).DisplayPreference.IsDefaultSetup);
 
+				AnalysisSuiteManager.Reset();
 				manager.SetDisplayPreference(display);
 				AnalysisSuiteManager.Terminate();
 
@@ -226,11 +229,13 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			IPreviewPreferenceSuite second = new AnalysisSuiteManager();
 			first.GraphPreview.Title = "Preview";
 			first.GraphPreview.YAxesTitle[2] = "Y3";
+			first.GraphPreview.Line1DashStyle = DashStyle.Dash;
 			try
 			{
 				AnalysisSuiteManager.Reset();
 				Assert.Equal("Preview", second.GraphPreview.Title);
 				Assert.Equal("Y3", second.GraphPreview.YAxesTitle[2]);
+				Assert.Equal(DashStyle.Dash, second.GraphPreview.Line1DashStyle);
 				Assert.Same(first.Graph, second.Graph);
 			}
 			finally

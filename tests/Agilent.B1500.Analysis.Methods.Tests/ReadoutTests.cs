@@ -99,15 +99,16 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
-		public void ReadoutsOnTheNthAxisUseItsScaleAndKeepTheActiveAxis()
+		public void ReadoutsOnTheNthAxisUseItsScaleAndKeepTheActiveAndRightAxes()
 		{
 			double[] x = Range(11);
-			AnalysisSuite suite = TestSuites.Create(new string[] { "X", "Y", "Z" }, new double[][][] {
+			AnalysisSuite suite = TestSuites.Create(new string[] { "X", "Y", "Z", "W" }, new double[][][] {
 				new double[][] { x },
 				new double[][] { Array.ConvertAll(x, v => 2 * v + 1) },
-				new double[][] { Array.ConvertAll(x, v => 20 * v + 10) } });
+				new double[][] { Array.ConvertAll(x, v => 20 * v + 10) },
+				new double[][] { Array.ConvertAll(x, v => 200 * v + 100) } });
 			IGraphAnalysisSetup graph = suite.Setup.Vector.Graph;
-			SetRanges(graph, ScaleTypeSet.Linear, 0, 10, 25, 250);
+			SetRanges(graph, ScaleTypeSet.Linear, 0, 10, 25, 250, 2500);
 			PlaceLine(graph, 0, 1, 3, 3, 7);
 			graph.Operation.Marker.Enabled = true;
 			graph.Operation.Marker.CurrentIndex = 2;
@@ -115,7 +116,9 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			Assert.Equal(20, Read(suite, "@L1G2").Value, 9);
 			Assert.Equal(10, Read(suite, "@L1Y2").Value, 9);
 			Assert.Equal(50, Read(suite, "@MY2").Value);
+			Assert.Equal(200, Read(suite, "@L1G3").Value, 9);
 			Assert.Equal(0, graph.ActiveYAxisIndex);
+			Assert.Equal(1, suite.Setup.Vector.Graph.RightYAxisIndex);
 			Assert.Equal(2, Read(suite, "@L1G").Value, 9);
 		}
 

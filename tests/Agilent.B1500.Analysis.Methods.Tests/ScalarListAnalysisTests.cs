@@ -9,28 +9,6 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 {
 	public class ScalarListAnalysisTests
 	{
-		private class Constant07 : IFunctionImplementation
-		{
-			public void TestEvaluation(Type[] types)
-			{
-			}
-
-			public ScriptDataType DoTypedEvaluation(ScriptDataType[] args)
-			{
-				return new NumericType(0.7);
-			}
-
-			public Type GetTypedEvaluationType(Type[] types)
-			{
-				return typeof(NumericType);
-			}
-
-			public Type[] GetPossibleTypedEvaluationTypes()
-			{
-				return new Type[] { typeof(NumericType) };
-			}
-		}
-
 		// Two steps of X and Y with the scalar result Vth = 0.7.
 		private static AnalysisSuite CreateSuite()
 		{
@@ -38,7 +16,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				new double[][] { new double[] { 0, 1, 2 }, new double[] { 0, 1, 2 } },
 				new double[][] { new double[] { 1, 3, 5 }, new double[] { 10, 30, 50 } } });
 			NamedScalarSet scalars = new NamedScalarSet();
-			scalars.Add(new DatumDescriptor("Vth"), new Function("Vth", new Constant07()));
+			scalars.Add(new DatumDescriptor("Vth"), new Function("Vth", new DataFunctionTests.Result(new NumericType(0.7))));
 			suite.SetScalarDataSet(scalars);
 			return suite;
 		}
@@ -85,7 +63,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		{
 			AnalysisSuite suite = CreateSuite();
 			NamedScalarSet scalars = new NamedScalarSet();
-			scalars.Add(new DatumDescriptor("Y"), new Function("Y", new Constant07()));
+			scalars.Add(new DatumDescriptor("Y"), new Function("Y", new DataFunctionTests.Result(new NumericType(0.7))));
 			DuplicateDatumNameException e = Assert.Throws<DuplicateDatumNameException>(() => suite.SetScalarDataSet(scalars));
 			Assert.Contains("Y", e.Message);
 		}

@@ -12,7 +12,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 	{
 		/// <summary>
 		/// A suite from the manager (stored preferences applied) with columns names[0] (X) and names[1..] (Y);
-		/// columns[c][step][point]. The graph is enabled, Y1 active and autoscaled.
+		/// columns[c][step][point], the last step may be shorter. The graph is enabled, Y1 active and autoscaled.
 		/// </summary>
 		internal static AnalysisSuite Create(string[] names, double[][][] columns)
 		{
@@ -55,7 +55,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			}
 			for (int s = 0; s < steps; s++)
 			{
-				for (int p = 0; p < points; p++)
+				for (int p = 0; p < columns[0][s].Length; p++)
 				{
 					IQualifiedDouble[] row = new IQualifiedDouble[names.Length];
 					for (int c = 0; c < names.Length; c++)

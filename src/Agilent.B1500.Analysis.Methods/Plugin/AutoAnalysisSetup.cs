@@ -43,6 +43,9 @@ namespace Agilent.B1500.Analysis.Methods
 			/// </summary>
 			protected Binding(Binding argModule) : base(argModule.ModuleId) {}
 
+			/// <summary>
+			/// Bind the given module
+			/// </summary>
 			public Binding(AutoAnalysisSetup argModule) : base(argModule) {}
 
 			/// <summary>

@@ -28,16 +28,19 @@ namespace Agilent.B1500.Analysis.Methods
         {
             private readonly GraphAnalysisSetup setup;
             private readonly int active;
+            private readonly int right;
 
             public YAxisActivation( GraphAnalysisSetup setup, int index) 
             {
                 this.active= (this.setup = setup).ActiveYAxisIndex; 
+                this.right = setup.RightYAxisIndex;
                 this.setup.ActiveYAxisIndex = index;
             }
             
             public void Dispose()
             {
                 setup.ActiveYAxisIndex = active;
+                setup.RightYAxisIndex = right;
             }
 
             public static IDisposable Create( GraphAnalysisSetup setup, int index)
@@ -381,7 +384,8 @@ namespace Agilent.B1500.Analysis.Methods
 
             try
             {
-                sx1 = setup.XAxis.ScaleType.IsLog() ? Math.Sign(setup.XAxis.Range.MinValue.Value) : 0.0;
+                double sx0 = setup.XAxis.ScaleType.IsLog() ? Math.Sign(setup.XAxis.Range.MinValue.Value) : 0.0;
+                sx1 = sx0;
                 iy1 = l1.GetYIntercept(yIndex);
                 m1 = l1.GetGradient(yIndex);
 
@@ -390,7 +394,7 @@ namespace Agilent.B1500.Analysis.Methods
                     sx1 = l1.GetXIntercept();
                 }
 
-                sx2 = setup.XAxis.ScaleType.IsLog() ? Math.Sign(setup.XAxis.Range.MinValue.Value) : 0.0;
+                sx2 = sx0;
                 iy2 = l2.GetYIntercept(yIndex);
                 m2 = l2.GetGradient(yIndex);
 

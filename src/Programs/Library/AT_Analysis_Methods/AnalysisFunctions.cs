@@ -1163,7 +1163,16 @@ namespace Agilent.B1500.Analysis.Methods
 
                 if (polarity == AxisPolarity.Cycle)
                 {
-                    polarity = GetNextPolarity(Math.Min(range.MinValue.Value, range.MaxValue.Value) >= 0 ? AxisPolarity.Plus : Math.Max(range.MinValue.Value, range.MaxValue.Value) > 0 ? AxisPolarity.PlusMinus : AxisPolarity.Minus, isLog);
+                    AxisPolarity current = AxisPolarity.Minus;
+                    if (Math.Min(range.MinValue.Value, range.MaxValue.Value) >= 0)
+                    {
+                        current = AxisPolarity.Plus;
+                    }
+                    else if (Math.Max(range.MinValue.Value, range.MaxValue.Value) > 0)
+                    {
+                        current = AxisPolarity.PlusMinus;
+                    }
+                    polarity = GetNextPolarity(current, isLog);
                 }
 
                 bool isMinMaxLoaded = false;

@@ -271,9 +271,9 @@ namespace Agilent.B1500.Analysis.Methods
 
 		IAxisSetup IAxisSetup.CreateSetup()
 		{
-			AxisSetupManipulation ret = new AxisSetupManipulation((AxisSetup)axis.Clone(), syncerSet);
-			ret.axis.GroupName = string.Empty;
-			return ret;
+			AxisSetup clone = (AxisSetup)axis.Clone();
+			clone.GroupName = string.Empty;
+			return new AxisSetupManipulation(clone, syncerSet);
 		}
 		#endregion IAxisSetup implementation
 	}
