@@ -16,6 +16,14 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 				new double[][] { new double[] { 10, 20, 30, 40, 50 } } });
 		}
 
+		private static IAxisSetup[] CloneYAxes()
+		{
+			IAxisSetup x;
+			IAxisSetup[] ys;
+			((IGraphAnalysisSetup)CreateTwoYAxes().Setup.Vector.Graph).CloneAxesSetup(out x, out ys);
+			return ys;
+		}
+
 		private static IQualifiedDoubleRange Range(double min, double max)
 		{
 			return new QualifiedDoubleRange(new QualifiedDouble(min), new QualifiedDouble(max));
@@ -67,10 +75,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		[Fact]
 		public void LogRangeTouchingZeroIsConformedToDecadesOnItsSide()
 		{
-			IGraphAnalysisSetup graph = CreateTwoYAxes().Setup.Vector.Graph;
-			IAxisSetup x;
-			IAxisSetup[] ys;
-			graph.CloneAxesSetup(out x, out ys);
+			IAxisSetup[] ys = CloneYAxes();
 			ys[0].ScaleType = ScaleTypeSet.CommonLog;
 			ys[0].Range = Range(0, 50);
 			ys[0].ConformRange();
@@ -86,10 +91,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		[Fact]
 		public void JoiningAGroupTakesTheGroupScaleAndLeavingItStopsTheSync()
 		{
-			IGraphAnalysisSetup graph = CreateTwoYAxes().Setup.Vector.Graph;
-			IAxisSetup x;
-			IAxisSetup[] ys;
-			graph.CloneAxesSetup(out x, out ys);
+			IAxisSetup[] ys = CloneYAxes();
 			ys[0].GroupName = "Group 2";
 			ys[0].Range = Range(-5, 5);
 			ys[1].GroupName = "Group 2";
@@ -103,10 +105,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		[Fact]
 		public void AxisCreatedFromAGroupedOneStartsOutsideAnyGroup()
 		{
-			IGraphAnalysisSetup graph = CreateTwoYAxes().Setup.Vector.Graph;
-			IAxisSetup x;
-			IAxisSetup[] ys;
-			graph.CloneAxesSetup(out x, out ys);
+			IAxisSetup[] ys = CloneYAxes();
 			ys[0].GroupName = "Group 3";
 			IAxisSetup created = ys[0].CreateSetup();
 			created.Range = Range(0, 1e-9);
