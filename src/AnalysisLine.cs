@@ -86,8 +86,8 @@ namespace Agilent.B1500.Analysis.Methods
 			enabled = org.enabled;
 			active = org.active;
             fix = org.fix;
-            cursor1 = org.cursor1;
-            cursor2 = org.cursor2;
+            cursor1 = (AnalysisCursor)org.cursor1.Clone();
+            cursor2 = (AnalysisCursor)org.cursor2.Clone();
             type = org.type;
             xIntercept = org.xIntercept;
             yIntercept = org.yIntercept;
@@ -109,7 +109,7 @@ namespace Agilent.B1500.Analysis.Methods
             graphEnabled = org.graphEnabled;
             xAxis = org.xAxis;
             yAxes = org.yAxes;
-            activeLineCursor = org.activeLineCursor;
+            activeLineCursor = org.activeLineCursor == org.cursor1 ? cursor1 : cursor2;
 		}
 
 		public object Clone()
@@ -1168,7 +1168,7 @@ namespace Agilent.B1500.Analysis.Methods
             {
                 double d = (double)-1;
                 p.GetValue(ref d);
-                lastIndex = (float)d;
+                lastIndex = d;
             }
 
             p = package.Parameters[traits.LastStep];

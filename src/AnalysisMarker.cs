@@ -194,6 +194,7 @@ public class AnalysisMarker : AutoMarshalByRefObject, IAnalysisMarker, ICloneabl
 			if (!value)
 			{
 				currentIndex = (float)Math.Round(currentIndex);
+				requestedIndex = currentIndex;
 				OnMoved();
 			}
 		}
@@ -531,7 +532,7 @@ public class AnalysisMarker : AutoMarshalByRefObject, IAnalysisMarker, ICloneabl
 		{
 			double val = -1;
 			p.GetValue(ref val);
-			this.currentIndex = (float)val;
+			this.currentIndex = val;
 		}
 		p = package.Parameters[traits.Step];
 		if (null != p)

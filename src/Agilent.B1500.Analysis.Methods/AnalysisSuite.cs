@@ -54,6 +54,7 @@ namespace Agilent.B1500.Analysis.Methods
 
         protected AnalysisSuite(AnalysisSuite org)
         {
+            this.nop = org.nop;
             this.outputKey = org.outputKey;
             this.setup = (AnalysisSetup)org.setup.Clone();
             this.createReadoutFunctionSet();

@@ -383,7 +383,7 @@ namespace Agilent.B1500.Analysis.Methods
             {
                 c1 = (int)Math.Floor(index);
                 c2 = Math.Max(c1 - 1, 0); //avoid overflow
-                ne1 = (int)Math.Ceiling(index);
+                ne1 = Math.Min((int)Math.Ceiling(index), length);
                 ne2 = Math.Min(ne1 + 1, length);
             }
             else
@@ -617,6 +617,10 @@ namespace Agilent.B1500.Analysis.Methods
                     if (double.IsNaN(gradient))
                     {
                         px = xSum / count;
+                        if (xAxis.ScaleType.IsLog())
+                        {
+                            px = Math.Pow(10, px) * Math.Sign(normalMaxX);
+                        }
                         py = normalMinY;
                     }
                     else

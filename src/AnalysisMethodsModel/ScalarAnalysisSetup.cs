@@ -44,7 +44,13 @@ namespace Agilent.B1500.Analysis.Methods {
 		protected ScalarAnalysisSetup( ScalarAnalysisSetup org )
 		{
 			exclusive     = new object();
-			items         = new ArrayList( org.items );
+			items         = new ArrayList();
+			foreach ( NumericScalarDatumSetup item in org.items )
+			{
+				NumericScalarDatumSetup copy = new NumericScalarDatumSetup( item.Descriptor.Clone() );
+				copy.SnapValueIO = item.SnapValueIO;
+				items.Add( copy );
+			}
 			scalarDataSet = NamedScalarSet.Empty;
 			vectorDataSet = NamedVectorSet.Empty;
 			

@@ -877,7 +877,7 @@ namespace Agilent.B1500.Analysis.Methods
 				ClearRedoScalingBuffer();
 			}
 
-			return true;
+			return ret;
 		}
 
 		/// <summary>
@@ -987,6 +987,10 @@ namespace Agilent.B1500.Analysis.Methods
 			try
 			{
 				undoScalingBuffer.Add(range);
+				if (undoScalingBuffer.Count > MaxUndoScalingBufferCount)
+				{
+					undoScalingBuffer.RemoveAt(0);
+				}
 				return true;
 			}
 			catch
@@ -1005,6 +1009,10 @@ namespace Agilent.B1500.Analysis.Methods
 			try
 			{
 				redoScalingBuffer.Add(range);
+				if (redoScalingBuffer.Count > MaxRedoScalingBufferCount)
+				{
+					redoScalingBuffer.RemoveAt(0);
+				}
 				return true;
 			}
 			catch
@@ -1566,6 +1574,8 @@ namespace Agilent.B1500.Analysis.Methods
 			set
 			{
 				operation = (GraphOperationSetup)value.Clone();
+				operation.ActiveLineChanged += this.Operation_ActiveLineChanged;
+				operation.LineFixChanging += this.Operation_LineFixChanging;
 			}
 		}
 

@@ -110,5 +110,31 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 			line.Cursor2.SetPoint(5, 1e5, graph.YAxes[0]);
 			AssertLine(line, 1, 0, 1);
 		}
+
+		[Fact]
+		public void TangentPastTheLastWholeIndexHasNoGradient()
+		{
+			GraphAnalysisSetup graph = CreateStraightLine();
+			double px, py, gradient, xIntercept, yIntercept;
+			AnalysisLineFunctions.ParseTangentLine(graph.XAxis, graph.YAxes[0], new double[] { 0, 1, 2 }, new double[] { 1, 3, 5 }, 2.5,
+				out px, out py, out gradient, out xIntercept, out yIntercept);
+			Assert.True(double.IsNaN(gradient));
+		}
+
+		[Fact]
+		public void ClonedSuiteHasItsOwnLinesAndCursors()
+		{
+			AnalysisSuite suite = TestSuites.Create(Points, x => 2 * x + 1);
+			AnalysisSuite clone = (AnalysisSuite)suite.Clone();
+			TestSuites.Feed(clone, new string[] { "X", "Y" }, new double[][][] {
+				new double[][] { Points }, new double[][] { Array.ConvertAll(Points, v => 2 * v + 1) } });
+			IAnalysisLine line = EnableLine(clone.Setup.Vector.Graph, LineType.Normal);
+			line.Cursor1.SetNormalPoint(0.25, 0.75);
+			IAnalysisLine original = ((IGraphOperationSetup)suite.Setup.Vector.Graph.Operation).Lines[0];
+			double x, y;
+			original.Cursor1.GetNormalPoint(out x, out y);
+			Assert.False(original.Enabled);
+			Assert.NotEqual(0.25, x);
+		}
 	}
 }

@@ -46,6 +46,18 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
+		public void ClonedGraphHasItsOwnAnnotations()
+		{
+			IGraphAnalysisSetup graph = CreateGraph();
+			graph.Annotations.Add(0).Text = "on Y";
+			IGraphAnalysisSetup clone = (IGraphAnalysisSetup)((GraphAnalysisSetup)graph).Clone();
+			IPointAnnotation[] others;
+			clone.Annotations.Annotate(0, out others)[0].Text = "changed";
+			string[] residual;
+			Assert.Equal(new string[] { "on Y" }, Texts(graph.Annotations, 0, out residual));
+		}
+
+		[Fact]
 		public void TwentyAnnotationsAtMost()
 		{
 			IGraphAnalysisSetup graph = CreateGraph();

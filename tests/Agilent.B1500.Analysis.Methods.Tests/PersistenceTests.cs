@@ -95,6 +95,27 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
+		public void XmlLoadedGraphFollowsTheActiveLinesYAxis()
+		{
+			AnalysisSuite suite = TestSuites.Create(new string[] { "X", "Y1", "Y2", "Y3" }, new double[][][] {
+				new double[][] { new double[] { 1, 2, 3 } }, new double[][] { new double[] { 1, 4, 9 } },
+				new double[][] { new double[] { 1, 8, 27 } }, new double[][] { new double[] { 1, 2, 3 } } });
+			XmlSerializer serializer = new XmlSerializer(typeof(GraphAnalysisSetup));
+			StringWriter writer = new StringWriter();
+			serializer.Serialize(writer, suite.Setup.Vector.Graph);
+			GraphAnalysisSetup graph = (GraphAnalysisSetup)serializer.Deserialize(new StringReader(writer.ToString()));
+			graph.Assign(new VectorDataAnalyzer(suite.Setup.Vector.Stream.DataSink));
+			IAnalysisLine[] lines = ((IGraphOperationSetup)graph.Operation).Lines;
+			lines[0].Enabled = true;
+			graph.ActiveYAxisIndex = 2;
+			lines[1].Enabled = true;
+			graph.ActiveYAxisIndex = 1;
+			lines[0].Activate();
+			Assert.Equal(2, graph.ActiveYAxisIndex);
+			Assert.Equal(2, graph.RightYAxisIndex);
+		}
+
+		[Fact]
 		public void TransportRoundTripGivesBackTheSameSetup()
 		{
 			AnalysisSuite suite = CreateFilledSuite();

@@ -53,6 +53,24 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
+		public void ClonedPointersReadTheDataAndChangeApart()
+		{
+			IGraphAnalysisSetup graph = CreateGraph();
+			IPointer pointer = AddAt(graph, 0, 1);
+			IPointer copy = (IPointer)((Pointer)pointer).Clone();
+			copy.MoveOffset(1);
+			Assert.Equal(2, ((Pointer)copy).Index);
+			Assert.Equal(1, ((Pointer)pointer).Index);
+			copy.Description.RealX = 7;
+			Assert.NotEqual(7, pointer.Description.RealX);
+
+			IGraphAnalysisSetup clone = (IGraphAnalysisSetup)((GraphAnalysisSetup)graph).Clone();
+			IPointer[] residual;
+			clone.Pointers.Remove(clone.Pointers.Point(0, out residual)[0]);
+			Assert.Equal(new IPointer[] { pointer }, graph.Pointers.Point(0, out residual));
+		}
+
+		[Fact]
 		public void PointerPastTheLastPointOfAPartialStepReadsInvalid()
 		{
 			IGraphAnalysisSetup graph = CreateGraph();

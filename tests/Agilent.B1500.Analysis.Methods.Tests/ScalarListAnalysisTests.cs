@@ -39,6 +39,22 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
+		public void ClonedSuiteLeavesTheOriginalItemsOnTheirOwnMarker()
+		{
+			AnalysisSuite suite = CreateSuite();
+			suite.Setup.Scalar.Add(new DatumDescriptor("Y*2+Vth"));
+			((IScalarAnalysisSetup)suite.Setup.Scalar).CollectData();
+			AnalysisSuite clone = (AnalysisSuite)suite.Clone();
+			TestSuites.Feed(clone, new string[] { "X", "Y" }, new double[][][] {
+				new double[][] { new double[] { 0, 1, 2 } }, new double[][] { new double[] { 0, 1, 2 } } });
+			IAnalysisMarker marker = suite.Setup.Vector.Graph.Operation.Marker;
+			marker.Enabled = true;
+			marker.CurrentStep = 1;
+			marker.CurrentIndex = 2;
+			Assert.Equal(100.7, ((IScalarAnalysisSetup)suite.Setup.Scalar)[0].GetData().Value, 9);
+		}
+
+		[Fact]
 		public void ScalarItemsAndListColumnsAreKeptToTheAvailableData()
 		{
 			AnalysisSuite suite = CreateSuite();

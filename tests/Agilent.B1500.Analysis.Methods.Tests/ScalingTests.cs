@@ -67,6 +67,25 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
+		public void GridFixedScalingFitsPicoSpansAndKeepsTheRangeOfOneValue()
+		{
+			GraphAnalysisSetup graph = TestSuites.Create(Points, x => x * 1e-12).Setup.Vector.Graph;
+			graph.Preferences.GridNumberFixity = true;
+			graph.ProcessAutoScale();
+			Assert.Equal(0, graph.YAxes[0].Range.MinValue.Value);
+			Assert.Equal(1e-11, graph.YAxes[0].Range.MaxValue.Value, 15);
+
+			GraphAnalysisSetup flat = TestSuites.Create(Points, x => 5).Setup.Vector.Graph;
+			flat.Preferences.GridNumberFixity = true;
+			double[] before = Ranges(flat);
+			flat.ProcessAutoScale();
+			Assert.Equal(before[2], flat.YAxes[0].Range.MinValue.Value);
+			Assert.Equal(before[3], flat.YAxes[0].Range.MaxValue.Value);
+			flat.OptimizeScales(new DataBandSet(Points), new DataBandSet[] { new DataBandSet(new double[] { 5 }) });
+			Assert.Equal(before[3], flat.YAxes[0].Range.MaxValue.Value);
+		}
+
+		[Fact]
 		public void ZoomToRectTakesTheSelectedPartOfBothAxes()
 		{
 			GraphAnalysisSetup graph = TestSuites.Create(Points, x => 2 * x + 1).Setup.Vector.Graph;

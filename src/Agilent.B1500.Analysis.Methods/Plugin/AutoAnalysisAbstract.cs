@@ -84,6 +84,10 @@ namespace Agilent.B1500.Analysis.Methods
 		/// </summary>
 		public void Run()
 		{
+			if (null == setup.Bound || null == setup.Bound.Suite)
+			{
+				return;
+			}
 			IdentifiableScriptObjectPool pool = CreateInnerPool();
 			this.Run(pool);
 		}

@@ -28,7 +28,10 @@ namespace Agilent.B1500.Analysis.Methods {
 		
 		// コピー
 		protected GraphAnnotationSetup(GraphAnnotationSetup org) {
-			this.table = (Hashtable)org.table.Clone();            // 内容はコピーされない
+			this.table = new Hashtable();
+			foreach (DictionaryEntry entry in org.table) {
+				this.table[entry.Key] = ((PointAnnotationCollection)entry.Value).Clone();
+			}
 			this.xName = (string)org.xName.Clone();
 			this.yNames = (string[])org.yNames.Clone();
 			this.visible = org.visible;

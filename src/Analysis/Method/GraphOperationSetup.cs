@@ -77,7 +77,7 @@ namespace Agilent.B1500.Analysis.Methods {
 			// インスタンスの複製
 			this.marker = (AnalysisMarker)org.marker.Clone();
 			this.pureCursor = (AnalysisCursor)org.pureCursor.Clone();
-			this.lines = (AnalysisLine[])org.lines.Clone();
+			this.lines = new AnalysisLine[]{(AnalysisLine)org.lines[0].Clone(), (AnalysisLine)org.lines[1].Clone()};
 			this.vector = org.vector;                          // シャローコピー
 			this.graphEnabled = org.graphEnabled;
 			this.yAxisIndex = org.yAxisIndex;

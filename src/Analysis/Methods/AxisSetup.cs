@@ -516,10 +516,10 @@ namespace Agilent.B1500.Analysis.Methods {
         newMinValue = Math.Pow(10, minPower) * -1;
         newMaxValue = Math.Pow(10, maxPower) * -1;
         if (newMinValue == newMaxValue) {
-          if (Math.Log10(newMinValue) >= 0) {
-            newMinValue = newMaxValue / 10;
+          if (Math.Log10(Math.Abs(newMinValue)) >= 0) {
+            newMaxValue = newMinValue / 10;
           } else {
-            newMaxValue = newMinValue * 10;
+            newMinValue = newMaxValue * 10;
           }
         }
         if (newMinValue < newMaxValue) {
@@ -559,7 +559,7 @@ namespace Agilent.B1500.Analysis.Methods {
         newValue1 = newValue2 * 10;
       }
       QualifiedDouble newValue1Q = new QualifiedDouble(newValue1, value1.SignificantDigits, value1.Resolution, new ValidValidityQualifier());
-      QualifiedDouble newValue2Q = new QualifiedDouble(newValue2, value2.SignificantDigits, value1.Resolution, new ValidValidityQualifier());
+      QualifiedDouble newValue2Q = new QualifiedDouble(newValue2, value2.SignificantDigits, value2.Resolution, new ValidValidityQualifier());
       this.range = new QualifiedDoubleRange(newValue1Q, newValue2Q);
     }
 

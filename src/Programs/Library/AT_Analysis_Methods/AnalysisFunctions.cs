@@ -378,7 +378,8 @@ namespace Agilent.B1500.Analysis.Methods
             }
 
             //-infinityが入る場合あり
-            if (Double.IsInfinity(range.MinValue.Value) || Double.IsInfinity(range.MaxValue.Value))
+            if (Double.IsInfinity(range.MinValue.Value) || Double.IsInfinity(range.MaxValue.Value)
+                || Double.IsNaN(range.MinValue.Value) || Double.IsNaN(range.MaxValue.Value))
                 range = axis.Range;
 
             axis.Range = range;
@@ -417,6 +418,10 @@ namespace Agilent.B1500.Analysis.Methods
                 {
                     GetOptimizedRange(ref min, ref max, axis.Range.MinValue.Resolution,
                         scale, false);
+                    if (double.IsNaN(min) || double.IsNaN(max))
+                    {
+                        continue;
+                    }
                     QualifiedDoubleRange r = new QualifiedDoubleRange
                         (new QualifiedDouble(min), new QualifiedDouble(max));
                     axis.Range = r;
@@ -819,7 +824,7 @@ namespace Agilent.B1500.Analysis.Methods
 
             double resetScale = preliminaryMSet * preliminaryMargin;
 
-            int decimalEffect = ((int)preliminaryMargin).ToString().Length - 1;
+            int decimalEffect = Math.Min(((long)preliminaryMargin).ToString().Length - 1, 15);
             preliminaryMSet = Math.Abs(((preliminaryMSet >= 0) ? Math.Floor(resetScale) : Math.Ceiling(resetScale)) / preliminaryMargin);
 
             double rMin, rMax;

@@ -112,7 +112,9 @@ namespace Agilent.B1500.Analysis.Methods
 			this.dataIndex = org.dataIndex;
 			this.shape = org.shape;
 			this.label = org.label;
-			this.description = org.description;
+			this.description = (PointDescription)org.description.Clone();
+			this.lookUpData = org.lookUpData;
+			this.setIndex = org.setIndex;
 		}
 
 		/// <summary>
@@ -307,7 +309,7 @@ namespace Agilent.B1500.Analysis.Methods
 			{
 				double i = -1.0;
 				index_.GetValue(ref i);
-				this.dataIndex = (float)i;
+				this.dataIndex = i;
 			}
 
 			Parameter shape = package.Parameters[traits.Shape, index];

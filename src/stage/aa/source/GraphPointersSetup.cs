@@ -43,7 +43,10 @@ namespace Agilent.B1500.Analysis.Methods {
         /// </summary>
         /// <param name="org">The org.</param>
         protected GraphPointerSetup(GraphPointerSetup org) {
-            table    = (Hashtable) org.table.Clone();
+            table    = new Hashtable();
+            foreach (DictionaryEntry entry in org.table) {
+                table[entry.Key] = ((PointerCollection) entry.Value).Clone();
+            }
             xName    = (string) org.xName.Clone();
             yNames   = (string[]) org.yNames.Clone();
             visible  = org.visible;
