@@ -53,7 +53,7 @@ namespace Agilent.B1500.Analysis.Methods.Tests
 		}
 
 		[Fact]
-		public void ClonedPointersReadTheDataAndChangeApart()
+		public void ClonedPointersMoveAndChangeApart()
 		{
 			IGraphAnalysisSetup graph = CreateGraph();
 			IPointer pointer = AddAt(graph, 0, 1);
