@@ -57,10 +57,10 @@ namespace Agilent.B1500.Analysis.Methods
             gradient = double.NaN;
             correlation = double.NaN;
             lineYAxisIndex = -1;
-            lastIndex = (double)-1;
+            lastIndex = -1;
             lastStep = -1;
-            normalX1 = normalX2 = (double)0.5;
-            normalY1 = normalY2 = (double)0.5;
+            normalX1 = normalX2 = 0.5;
+            normalY1 = normalY2 = 0.5;
 
             activating = new EventHandler(Fallback);
             typeChanging = new LineTypeEventHandler(Fallback);
@@ -229,10 +229,10 @@ namespace Agilent.B1500.Analysis.Methods
             cursor1.Reset();
             cursor2.Reset();
             type = LineType.Normal;
-            normalX1 = normalX2 = (double)0.5;
-            normalY1 = normalY2 = (double)0.5;
+            normalX1 = normalX2 = 0.5;
+            normalY1 = normalY2 = 0.5;
             lineYAxisIndex = -1;
-            lastIndex = (double)-1;
+            lastIndex = -1;
             lastStep = -1;
         }
 
@@ -568,7 +568,7 @@ namespace Agilent.B1500.Analysis.Methods
             if (type.Equals(LineType.TangentLine) ||
                 type.Equals(LineType.Regression))
             {
-                if (lastIndex >= (double)0 && lastStep >= 0)
+                if (lastIndex >= 0 && lastStep >= 0)
                 {
                     marker.CurrentIndex = lastIndex;
                     marker.CurrentStep = lastStep;
@@ -1166,7 +1166,7 @@ namespace Agilent.B1500.Analysis.Methods
             p = package.Parameters[traits.LastIndex];
             if (p != null)
             {
-                double d = (double)-1;
+                double d = -1;
                 p.GetValue(ref d);
                 lastIndex = d;
             }

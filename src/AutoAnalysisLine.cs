@@ -255,7 +255,7 @@ namespace Agilent.B1500.Analysis.Methods
 					case LineType.TangentLine:
 						AnalysisMarker marker = setup.Operation.Marker;
 						double index;
-						double partitionSize = (float)suite.Setup.Vector.Stream.PartitionSize;
+						double partitionSize = suite.Setup.Vector.Stream.PartitionSize;
 						_point1.Data.Analyze(suite, interpolation, analysisStartStep, out index);
 						if (index < 0)
 						{

@@ -171,7 +171,7 @@ namespace Agilent.B1500.Analysis.Methods
 				setup.Bound.ApplyToSuite(signaling, new AutoAnalysisSetup.AnalysisStepEndCallback(cb), innerPool);
 
 				// READOUT function
-				AddReadoutFunctionToPool(((IdentifiableScriptObjectPool)innerPool).Parent);
+				AddReadoutFunctionToPool(innerPool.Parent);
 			}
 			catch (NlsException nce)
 			{
@@ -483,7 +483,7 @@ namespace Agilent.B1500.Analysis.Methods
 		{
 			AutoAnalysisPlugin plugin = argPlugin as AutoAnalysisPlugin;
 
-			return ((object)plugin != null);
+			return (plugin != null);
 		}
 
 		/// <summary>

@@ -288,7 +288,7 @@ namespace Agilent.B1500.Analysis.Methods
 			Throw.ForNull( package );
 			package.AddParameter( traits.FontName, index, this.fontName );
 			package.AddParameter( traits.RelativeSize, index, this.relativeSize.ToString() );
-			package.AddParameter( traits.Size, index, (double) this.size );
+			package.AddParameter( traits.Size, index, this.size );
 		}
 
 		/// <summary>

@@ -202,7 +202,7 @@ namespace Agilent.B1500.Analysis.Methods
                     {
                         IQualifiedDoubleVectorCollection _data = (IQualifiedDoubleVectorCollection) data;
 
-                        int stepIndex = Math.Min ((int)marker.CurrentStep, _data.Count -1); 
+                        int stepIndex = Math.Min (marker.CurrentStep, _data.Count -1); 
                         int pointIndex = Math.Min ((int)Math.Round (marker.CurrentIndex), 
                             _data[stepIndex].Length -1);
 

@@ -131,7 +131,7 @@ namespace Agilent.B1500.Analysis.Methods {
 					for ( int i = 0; i < items.Count; i++ )
 					{
 						NumericScalarDatumSetup setup = items[ i ] as NumericScalarDatumSetup;
-						if ( (object) setup != null )
+						if ( setup != null )
 						{
 							result.Add( new DatumDescriptor( setup.Descriptor ) );
 						}

@@ -78,7 +78,7 @@ namespace Agilent.B1500.Analysis.Methods
 
 		internal void SetDataStream( NamedDataStream argStream )
 		{
-			stream = ( (object) argStream != null ) ? argStream : NamedDataStream.Empty;
+			stream = ( argStream != null ) ? argStream : NamedDataStream.Empty;
 			analyzer = new VectorDataAnalyzer( stream.DataSink );
 			graph.Assign( analyzer );
 			list.Assign( analyzer );
