@@ -324,12 +324,12 @@ namespace Agilent.B1500.Analysis.Methods
 
             if (gridFixity)
             {
-                bool reverceRange = axis.Range.MinValue.Value > axis.Range.MaxValue.Value;
+                bool reverseRange = axis.Range.MinValue.Value > axis.Range.MaxValue.Value;
 
                 GetOptimizedRange(ref min, ref max, axis.Range.MinValue.Resolution, 
                     scale, false);
 
-                if (reverceRange)
+                if (reverseRange)
                 {
                     double t = min;
                     min = max;
@@ -1247,14 +1247,14 @@ namespace Agilent.B1500.Analysis.Methods
         /// <returns>return the next polarity</returns>
         private static AxisPolarity GetNextPolarity(AxisPolarity current, bool log)
         {
-            AxisPolarity rolar = AxisPolarity.PlusMinus;
+            AxisPolarity polarity = AxisPolarity.PlusMinus;
             switch (current)
             {
-                case AxisPolarity.PlusMinus: rolar = AxisPolarity.Plus; break;
-                case AxisPolarity.Plus: rolar = AxisPolarity.Minus; break;
-                case AxisPolarity.Minus: rolar = log ? AxisPolarity.Plus : AxisPolarity.PlusMinus; break;
+                case AxisPolarity.PlusMinus: polarity = AxisPolarity.Plus; break;
+                case AxisPolarity.Plus: polarity = AxisPolarity.Minus; break;
+                case AxisPolarity.Minus: polarity = log ? AxisPolarity.Plus : AxisPolarity.PlusMinus; break;
             }
-            return rolar;
+            return polarity;
         }
 
         /// <summary>
@@ -1312,10 +1312,10 @@ namespace Agilent.B1500.Analysis.Methods
                 return range;
             }
 
-            RangeD result = RangeD.Intersect(mainus, range);
+            RangeD result = RangeD.Intersect(minus, range);
             if (RangeD.IsEmpty(result))
             {
-                result = RangeD.Intersect(mainus, RangeD.Invert(range));
+                result = RangeD.Intersect(minus, RangeD.Invert(range));
             }
 
             double min, max;
@@ -1376,10 +1376,10 @@ namespace Agilent.B1500.Analysis.Methods
                 return range;
             }
 
-            RangeD result = RangeD.Intersect(mainus, range);
+            RangeD result = RangeD.Intersect(minus, range);
             if (RangeD.IsEmpty(result))
             {
-                result = RangeD.Intersect(mainus, RangeD.Invert(range));
+                result = RangeD.Intersect(minus, RangeD.Invert(range));
             }
 
             return new RangeD(result.Min,0);
@@ -1406,7 +1406,7 @@ namespace Agilent.B1500.Analysis.Methods
         //static properties
         private static readonly RangeD baseRange = new RangeD(-0.0001, 0.0001);
         private static readonly RangeD plus = new RangeD(0, double.MaxValue);
-        private static readonly RangeD mainus = new RangeD(double.MinValue, 0.0);
+        private static readonly RangeD minus = new RangeD(double.MinValue, 0.0);
         private static readonly double resolution = Math.Pow(10, -15);
     }
 }

@@ -27,7 +27,7 @@ public class AnalysisPreferenceSuite : FunctionModule
 {
 	private AnalysisPreferenceSetup analysisPreference;
 	private GraphPreferenceSetup    graphPreference;
-	private DisplayPreferenceSetup  displayPeference;
+	private DisplayPreferenceSetup  displayPreference;
 	private ListPreferenceSetup     listPreference;
 
 	private Mutex mutex;
@@ -36,7 +36,7 @@ public class AnalysisPreferenceSuite : FunctionModule
 	{
 		analysisPreference = new AnalysisPreferenceSetup();
 		graphPreference    = new GraphPreferenceSetup();
-		displayPeference   = new DisplayPreferenceSetup();
+		displayPreference   = new DisplayPreferenceSetup();
 		listPreference     = new ListPreferenceSetup();
 		mutex              = new Mutex();
 	}
@@ -87,19 +87,19 @@ public class AnalysisPreferenceSuite : FunctionModule
 	{
 		get {
 			mutex.WaitOne();
-			try   { return (DisplayPreferenceSetup)displayPeference.Clone(); }
+			try   { return (DisplayPreferenceSetup)displayPreference.Clone(); }
 			finally { mutex.ReleaseMutex(); }
 		}
 		set {
 			mutex.WaitOne();
-			try   { displayPeference = (DisplayPreferenceSetup)value.Clone(); }
+			try   { displayPreference = (DisplayPreferenceSetup)value.Clone(); }
 			finally { mutex.ReleaseMutex(); }
 		}
 	}
 	public void SetDisplayPreference(IDisplayPreferenceSetup value)
 	{
 		mutex.WaitOne();
-		try   { displayPeference.SetValue(value as DisplayPreferenceSetup); }
+		try   { displayPreference.SetValue(value as DisplayPreferenceSetup); }
 		finally { mutex.ReleaseMutex(); }
 	}
 

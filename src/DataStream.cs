@@ -190,12 +190,12 @@ namespace Agilent.B1500.Analysis.Methods
 				{
 					IQualifiedDouble[][] data = null;
 					int readCount = 0;
-					bool isInAWidnow = false;
+					bool isInAWindow = false;
 					for ( int stemp = this.readIndex; readCount < maxReadCount; readCount++ )
 					{
 						if ( ( ( stemp ) % this.PartitionSize ) == 0 )
 						{
-							if ( isInAWidnow )
+							if ( isInAWindow )
 							{
 								this.partitioning = true;
 								break;
@@ -207,7 +207,7 @@ namespace Agilent.B1500.Analysis.Methods
 						}
 						if ( ( ( stemp + 1 ) % this.PartitionSize ) == 0 )
 						{
-							isInAWidnow = true; // maturing to the next window
+							isInAWindow = true; // maturing to the next window
 						}
 						stemp++;
 					}

@@ -323,9 +323,9 @@ namespace Agilent.B1500.Analysis.Methods
 
 			// それぞれの軸設定情報を確認
 			xAxis.Verify();
-			foreach (IAxisSetup dYAxises in yAxes)
+			foreach (IAxisSetup yAxis in yAxes)
 			{
-				dYAxises.Verify();
+				yAxis.Verify();
 			}
 		}
 
