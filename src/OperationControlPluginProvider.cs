@@ -26,12 +26,12 @@ namespace Agilent.B1500.Analysis.Methods
         #region IPluginProvider Members
         public string Name
         {
-            get { return "Data Display Control"; }
+            get { return OperationControlTransportTraits.Plugin.Name; }
         }
 
         public string Keyword
         {
-            get { return "Data Display Control"; }
+            get { return OperationControlTransportTraits.Plugin.Name; }
         }
 
         public RasterImageBearer Icon
